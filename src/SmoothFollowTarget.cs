@@ -1,0 +1,15 @@
+using UnityEngine;
+public class SmoothFollowTarget : MonoBehaviour 
+{
+	public Transform target;
+	public float height = 1;
+
+	void Update ()
+	{	
+		// Height scales y rather than offsetting it. For example, a target y of 2 with height 1.5
+		// gives 3.
+		Vector3 p = new Vector3(target.position.x,target.position.y*height,target.position.z);
+		transform.position = p;
+	}
+
+}
