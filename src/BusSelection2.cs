@@ -64,14 +64,15 @@ public class BusSelection2 : MonoBehaviour {
 			}
 			else if (BusId == 3)
 			{
+				// Hides bus 2's lock overlay and price left over from id 2.
+				Bus2Unlock.SetActive(false);
+				priceBus2.SetActive(false);
 				if (PlayerPrefs.GetInt ("Bus3Unlock") == 1) {
 					Bus3Unlock.SetActive(false);
 					LockSelection.SetActive(false);
 					priceBus3.SetActive(false);
 				}
 				else {
-					// Hides the bus 2 lock overlay left over from id 2.
-					Bus2Unlock.SetActive(false);
 					Bus3Unlock.SetActive(true);
 					LockSelection.SetActive(true);
 					priceBus3.SetActive(true);
