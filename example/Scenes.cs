@@ -29,6 +29,8 @@ public static class Scenes
 			BusSelection();
 		else if (name == "LevelSelection")
 			new GameObject("LevelSelection").AddComponent<LevelSelectionScript>();
+		else if (name.StartsWith("Level"))
+			Level();
 	}
 
 	/// <summary>
@@ -57,5 +59,31 @@ public static class Scenes
 		BusSelection2 buses = new GameObject("BusSelection").AddComponent<BusSelection2>();
 		Fields(buses, "Bus2", "Bus3", "NextStop", "Bus2Unlock", "Bus3Unlock", "Bus2Box", "Bus2BoxInSufficient", "Bus3Box",
 			"Bus3BoxInSufficient", "Bus2_Specification", "Bus3_Specification", "LockSelection", "priceBus2", "priceBus3");
+	}
+
+	/// <summary>
+	/// Level1 to Level8: GamePlayScript with its objects, the objects that it finds by name, the
+	/// passengers at the stop and the lighting.
+	/// </summary>
+	static void Level()
+	{
+		GamePlayScript game = new GameObject("GamePlay").AddComponent<GamePlayScript>();
+		Fields(game, "second_camera", "controlsWithButtons", "pauseDialoug", "gameFailDialoug", "gameCompleteDialoug", "loadingScreenObject",
+			"objectiveDialougScreen", "Bus1Animated", "driver", "startButton", "box", "LevelUpLockedImage", "buttons");
+		game.handBrakeButton.AddComponent<Image>();
+		game.changeControlsButton.AddComponent<Image>();
+		game.Bus1Animated.AddComponent<Animation>();
+		game.objectiveText.transform.parent = game.objectiveDialougScreen.transform;
+		game.TotalScore.transform.parent = game.gameCompleteDialoug.transform;
+		foreach (string sound in new[] { "GP", "Button", "Horn", "Train Horn", "Level Complete", "Level Fail", "Engine", "brakeSound" })
+			new GameObject(sound).AddComponent<AudioSource>();
+		new GameObject("Horn Button").AddComponent<Button>();
+		new GameObject("CarMain").AddComponent<VehicleController>();
+		People_Getting_On_Train stop = new GameObject("People to Train Detector").AddComponent<People_Getting_On_Train>();
+		stop.splineMoves = new[] { new GameObject("Passenger1").AddComponent<SWS.splineMove>(), new GameObject("Passenger2").AddComponent<SWS.splineMove>() };
+		DayNightChange22 lighting = new GameObject("DayNight").AddComponent<DayNightChange22>();
+		lighting.mat1 = new Material { name = "NightSky" };
+		lighting.mat2 = new Material { name = "DaySky" };
+		lighting.lig = new GameObject("Directional Light").AddComponent<Light>();
 	}
 }

@@ -299,7 +299,7 @@ public class GamePlayScript : MonoBehaviour {
 		Time.timeScale = 1;
 		Application.LoadLevel(Application.loadedLevelName);
 	}
-	void resumeGame()
+	public void resumeGame()
 	{
 		AudioListener.volume = 1;
 		GameObject.Find("Button").GetComponent<AudioSource>().Play();

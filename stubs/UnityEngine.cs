@@ -184,6 +184,9 @@ namespace UnityEngine
 				}
 				objects.Clear();
 				routines.Clear();
+				// Each scene brings its own lighting; the builder sets it where the scene file would.
+				RenderSettings.skybox = null;
+				RenderSettings.ambientLight = new Color();
 				Application.loadedLevelName = levelToLoad;
 				levelToLoad = null;
 				if (buildScene != null)
