@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -11,6 +13,7 @@ public static class Program
 {
 	public static void Main()
 	{
+		Console.SetOut(new Folding());
 		Console.WriteLine("== BusSelection, from 6000 saved points");
 		PlayerPrefs.SetInt("TOTAL_POINTS", 6000);
 		Scenes.Load("BusSelection");
@@ -72,6 +75,72 @@ public static class Program
 		Press("objective OK", game.okObjectiveButtonPressed);
 		Press("level fail", game.showGameFailDialoug);
 		Press("restart", game.restartGame);
+
+		Console.WriteLine("== TruckParking");
+		Scenes.Load("TruckParking");
+		Show("start");
+		Wait(19);
+		Wait(5);
+		Wait(2);
+		Press("refill fuel", Scenes.Find<fuelLeakage>("FuelLeakage").refillFuel);
+		GameObject truck = GameObject.Find("Truck");
+		Press("truck touches the trailer", () => truck.SendMessage("OnCollisionEnter", new Collision(GameObject.Find("TrailerCollider").transform)));
+		Park(truck, 2);
+		Press("truck leaves the spot", () => truck.SendMessage("OnTriggerExit", Scenes.Find<BoxCollider>("ParkingSpot")));
+		Park(truck, 5.2f);
+		Wait(1);
+		Wait(3.5f);
+		Noise noise = new Noise(1);
+		Console.WriteLine("   scenery: boat " + GameObject.Find("Boat").transform.localEulerAngles + ", coin " + GameObject.Find("HudCoin").transform.localEulerAngles
+			+ ", camera " + GameObject.Find("FollowCamera").transform.position + ", snow " + (Scenes.Find<ParticleSystem>("Snow").isPlaying ? "plays" : "stopped")
+			+ ", water queues " + string.Join(" ", Array.ConvertAll(Scenes.Find<Renderer>("Water").sharedMaterials, m => m.renderQueue))
+			+ ", noise " + noise.Update().ToString("0.00") + " " + noise.Update().ToString("0.00") + " " + noise.Update().ToString("0.00"));
+		Console.Out.Flush();
+	}
+
+	/// <summary>
+	/// Keeps the truck in the parking spot: the physics engine sends OnTriggerStay each frame while the
+	/// spot has its collider.
+	/// </summary>
+	static void Park(GameObject truck, float seconds)
+	{
+		for (float t = 0; t < seconds; t += 0.02f) {
+			BoxCollider spot = Scenes.Find<BoxCollider>("ParkingSpot");
+			if (spot)
+				truck.SendMessage("OnTriggerStay", spot);
+			Engine.Step();
+		}
+		Show(seconds + " s in the parking spot");
+	}
+
+	/// <summary>
+	/// Folds a run of the same log line, such as the boat's line every frame, into one.
+	/// </summary>
+	class Folding : TextWriter
+	{
+		readonly TextWriter output = Console.Out;
+		string last;
+		int repeats;
+
+		public override Encoding Encoding { get { return output.Encoding; } }
+
+		public override void WriteLine(string line)
+		{
+			if (line == last) {
+				repeats++;
+				return;
+			}
+			Flush();
+			output.WriteLine(line);
+			last = line;
+		}
+
+		public override void Flush()
+		{
+			if (repeats > 0)
+				output.WriteLine("   (" + repeats + " times more)");
+			repeats = 0;
+		}
 	}
 
 	static void Press(string button, Action press)
@@ -112,6 +181,10 @@ public static class Program
 				state = " (off)";
 			if (car)
 				state = car.handBrake ? " (hand brake on)" : " (hand brake off)";
+			if (g.rigidbody && g.rigidbody.isKinematic)
+				state = " (kinematic)";
+			if (g.GetComponent<BoxCollider>())
+				state = " (collider)";
 			shows.Add(g.name + state);
 			if (g.animation && g.animation.isPlaying)
 				plays.Add(g.name + " " + g.animation.clip);

@@ -31,10 +31,12 @@ public static class Scenes
 			new GameObject("LevelSelection").AddComponent<LevelSelectionScript>();
 		else if (name.StartsWith("Level"))
 			Level();
+		else if (name == "TruckParking")
+			TruckParking();
 	}
 
 	/// <summary>
-	/// Gives each GameObject, Sprite and Text field of the script an object named after the field;
+	/// Gives each GameObject, Sprite, Text and Image field of the script an object named after the field;
 	/// the GameObjects named in hidden start inactive.
 	/// </summary>
 	static void Fields(Component script, params string[] hidden)
@@ -49,6 +51,8 @@ public static class Scenes
 				value = new Sprite { name = f.Name };
 			else if (f.FieldType == typeof(Text))
 				value = new GameObject(f.Name).AddComponent<Text>();
+			else if (f.FieldType == typeof(Image))
+				value = new GameObject(f.Name).AddComponent<Image>();
 			if (value != null && f.GetValue(script) == null)
 				f.SetValue(script, value);
 		}
@@ -85,5 +89,45 @@ public static class Scenes
 		lighting.mat1 = new Material { name = "NightSky" };
 		lighting.mat2 = new Material { name = "DaySky" };
 		lighting.lig = new GameObject("Directional Light").AddComponent<Light>();
+	}
+
+	/// <summary>
+	/// The truck level: the truck, TrailerTruck with its trailer not yet hitched, a trailer standing
+	/// apart, the parking spot and its gauge, the fuel gauge and some scenery.
+	/// </summary>
+	static void TruckParking()
+	{
+		GameObject truck = new GameObject("Truck") { tag = "Truck" };
+		truck.transform.position = new Vector3(4, 2, 7);
+		truck.AddComponent<Rigidbody>();
+		Fields(truck.AddComponent<TruckCollisionScript>(), "levelCompleteDialog", "levelCompleteAnimation");
+		GameObject trailerTruck = new GameObject("TrailerTruck");
+		new GameObject("Cab").transform.parent = trailerTruck.transform;
+		GameObject trailer = new GameObject("Trailer");
+		trailer.transform.parent = trailerTruck.transform;
+		trailer.SetActive(false);
+		new GameObject("TrailerCollider").transform.parent = new GameObject("Waiting Trailer").transform;
+		new GameObject("ParkingSpot").AddComponent<BoxCollider>();
+		new GameObject("ParkingFiller").AddComponent<Image>().fillAmount = 0;
+
+		fuelLeakage fuel = new GameObject("FuelLeakage").AddComponent<fuelLeakage>();
+		Fields(fuel, "gameOverDialog");
+		fuel.leakageWarning.gameObject.AddComponent<Animation>();
+		fuel.leakageWarning.gameObject.SetActive(false);
+		fuel.speed = 2;
+
+		new GameObject("Boat").AddComponent<BoatPositionHandler>().transform.localEulerAngles = new Vector3(10, 30, 5);
+		new GameObject("HudCoin").AddComponent<HudRotateCoin>();
+		SmoothFollowTarget follow = new GameObject("FollowCamera").AddComponent<SmoothFollowTarget>();
+		follow.target = truck.transform;
+		follow.height = 1.5f;
+		GameObject snow = new GameObject("Snow");
+		snow.AddComponent<ParticleSystem>();
+		snow.AddComponent<REmitter>();
+		GameObject water = new GameObject("Water");
+		water.AddComponent<Renderer>().sharedMaterials = new[] { new Material { name = "Water" }, new Material { name = "Foam" } };
+		SetRenderQueue queues = water.AddComponent<SetRenderQueue>();
+		queues.queue = 3000;
+		queues.queues = new[] { 3001, 3002 };
 	}
 }
