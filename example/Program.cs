@@ -14,6 +14,10 @@ public static class Program
 	public static void Main()
 	{
 		Console.SetOut(new Folding());
+		Console.WriteLine("== MainMenu, the first scene");
+		Scenes.Load("MainMenu");
+		Show("start");
+
 		Console.WriteLine("== BusSelection, from 6000 saved points");
 		PlayerPrefs.SetInt("TOTAL_POINTS", 6000);
 		Scenes.Load("BusSelection");
@@ -85,9 +89,11 @@ public static class Program
 		Press("refill fuel", Scenes.Find<fuelLeakage>("FuelLeakage").refillFuel);
 		GameObject truck = GameObject.Find("Truck");
 		Press("truck touches the trailer", () => truck.SendMessage("OnCollisionEnter", new Collision(GameObject.Find("TrailerCollider").transform)));
-		Park(truck, 2);
+		Scenes.Park(truck, 2);
+		Show("2 s in the parking spot");
 		Press("truck leaves the spot", () => truck.SendMessage("OnTriggerExit", Scenes.Find<BoxCollider>("ParkingSpot")));
-		Park(truck, 5.2f);
+		Scenes.Park(truck, 5.2f);
+		Show("5.2 s in the parking spot");
 		Wait(1);
 		Wait(3.5f);
 		Noise noise = new Noise(1);
@@ -96,21 +102,6 @@ public static class Program
 			+ ", water queues " + string.Join(" ", Array.ConvertAll(Scenes.Find<Renderer>("Water").sharedMaterials, m => m.renderQueue))
 			+ ", noise " + noise.Update().ToString("0.00") + " " + noise.Update().ToString("0.00") + " " + noise.Update().ToString("0.00"));
 		Console.Out.Flush();
-	}
-
-	/// <summary>
-	/// Keeps the truck in the parking spot: the physics engine sends OnTriggerStay each frame while the
-	/// spot has its collider.
-	/// </summary>
-	static void Park(GameObject truck, float seconds)
-	{
-		for (float t = 0; t < seconds; t += 0.02f) {
-			BoxCollider spot = Scenes.Find<BoxCollider>("ParkingSpot");
-			if (spot)
-				truck.SendMessage("OnTriggerStay", spot);
-			Engine.Step();
-		}
-		Show(seconds + " s in the parking spot");
 	}
 
 	/// <summary>

@@ -23,9 +23,25 @@ public static class Scenes
 		return GameObject.Find(name).GetComponent<T>();
 	}
 
+	/// <summary>
+	/// Keeps the truck in the parking spot: the physics engine sends OnTriggerStay each frame while
+	/// the spot has its collider.
+	/// </summary>
+	public static void Park(GameObject truck, float seconds)
+	{
+		for (float t = 0; t < seconds; t += 0.02f) {
+			BoxCollider spot = Find<BoxCollider>("ParkingSpot");
+			if (spot)
+				truck.SendMessage("OnTriggerStay", spot);
+			Engine.Step();
+		}
+	}
+
 	static void Build(string name)
 	{
-		if (name == "BusSelection")
+		if (name == "MainMenu")
+			MainMenu();
+		else if (name == "BusSelection")
 			BusSelection();
 		else if (name == "LevelSelection")
 			new GameObject("LevelSelection").AddComponent<LevelSelectionScript>();
@@ -56,6 +72,19 @@ public static class Scenes
 			if (value != null && f.GetValue(script) == null)
 				f.SetValue(script, value);
 		}
+	}
+
+	/// <summary>
+	/// The first scene: the store object with its SKUs, and the ad service's support address.
+	/// </summary>
+	static void MainMenu()
+	{
+		ConsoliAds.Instance.supportEmail = "support@example.com";
+		GameObject store = new GameObject("Store");
+		store.AddComponent<ConsoliStore>();
+		store.AddComponent<PELDERIXInAppPurchases>().SKUS.AddRange(new[] {
+			new PELDERIXInAppPurchases.SKU { ID = "coins_5000", productType = PELDERIXInAppPurchases.ProductType.Consumable },
+			new PELDERIXInAppPurchases.SKU { ID = "remove_ads", productType = PELDERIXInAppPurchases.ProductType.NonConsumable } });
 	}
 
 	static void BusSelection()

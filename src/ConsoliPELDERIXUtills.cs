@@ -57,7 +57,7 @@ public class ConsoliPELDERIXUtills
 			Debug.Log ("Call sent for showBanner in Utils.");
 			ConsoliAds.Instance.showAdmobBanner ();
 		} else {
-			Debug.Log ("Ads Are Removed. Banner Ad will be Shown.");
+			Debug.Log ("Ads Are Removed. No Banner Ad will be Shown.");
 		}
 	}
 

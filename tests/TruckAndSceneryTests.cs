@@ -17,16 +17,6 @@ public class TruckAndSceneryTests : EngineTest
 		truck.SendMessage("OnCollisionEnter", new Collision(GameObject.Find("TrailerCollider").transform));
 	}
 
-	void Park(float seconds)
-	{
-		for (float t = 0; t < seconds; t += 0.02f) {
-			BoxCollider spot = Scenes.Find<BoxCollider>("ParkingSpot");
-			if (spot)
-				truck.SendMessage("OnTriggerStay", spot);
-			Engine.Step();
-		}
-	}
-
 	[Fact]
 	public void HitchingThenParkingCompletesTheLevel()
 	{
@@ -38,12 +28,12 @@ public class TruckAndSceneryTests : EngineTest
 		Assert.True(Shows("Trailer") && Shows("ParkingSpot"));
 		Assert.False(Shows("Waiting Trailer") || Shows("TrailerCollider"));
 		Image gauge = Scenes.Find<Image>("ParkingFiller");
-		Park(1);
+		Scenes.Park(truck, 1);
 		Assert.InRange(gauge.fillAmount, 0.19f, 0.21f);
 		truck.SendMessage("OnTriggerExit", Scenes.Find<BoxCollider>("ParkingSpot"));
 		Assert.Equal(0, gauge.fillAmount);
 
-		Park(5.02f);
+		Scenes.Park(truck, 5.02f);
 		Assert.Null(GameObject.Find("ParkingSpot").GetComponent<BoxCollider>());
 		Assert.True(truck.rigidbody.isKinematic);
 		Assert.False(Shows("controls") || Shows("ParkingFiller"));
