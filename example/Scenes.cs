@@ -69,7 +69,7 @@ public static class Scenes
 				value = new GameObject(f.Name).AddComponent<Text>();
 			else if (f.FieldType == typeof(Image))
 				value = new GameObject(f.Name).AddComponent<Image>();
-			if (value != null && f.GetValue(script) == null)
+			if (value != null)
 				f.SetValue(script, value);
 		}
 	}

@@ -26,7 +26,7 @@ namespace UnityEngine
 
 		public void CallStatic(string methodName, params object[] args)
 		{
-			Debug.Log("Java " + className + "." + methodName + "(" + string.Join(", ", args) + ")");
+			Call(methodName, Array.ConvertAll(args, a => a.ToString()));
 		}
 
 		// A static field reads as an object named after it, such as UnityPlayer.currentActivity.
@@ -38,7 +38,7 @@ namespace UnityEngine
 		public IntPtr GetRawObject() { return handle; }
 		public IntPtr GetRawClass() { return handle; }
 
-		// A Java method called through AndroidJNI; "put" fills a map.
+		// A Java method, static or through AndroidJNI; "put" fills a map.
 		internal void Call(string methodName, string[] values)
 		{
 			Debug.Log("Java " + className + "." + methodName + "(" + string.Join(", ", values) + ")");
