@@ -14,10 +14,7 @@ public class DayNightChange22: MonoBehaviour {
 	// Use this for initialization
 
 	void Start () {
-		// The first three branches read "unlockLevel2" and the rest read "Selected Level". In this
-		// else-if chain, an "unlockLevel2" value of 1 to 3 wins, and the "Selected Level" tests
-		// are then never reached.
-		if(PlayerPrefs.GetInt ("unlockLevel2")==1)   
+		if(PlayerPrefs.GetInt ("Selected Level")==1)   
 		{
 			if(LevelSelectionScript.mode==2){
 				RenderSettings.skybox = mat1;
@@ -33,7 +30,7 @@ public class DayNightChange22: MonoBehaviour {
 			}
 				
 		}
-		else if(PlayerPrefs.GetInt ("unlockLevel2")==2)
+		else if(PlayerPrefs.GetInt ("Selected Level")==2)
 		{
 			if(LevelSelectionScript.mode==2){
 				RenderSettings.skybox = mat2;
@@ -46,7 +43,7 @@ public class DayNightChange22: MonoBehaviour {
 			}
 				
 		}
-		else if(PlayerPrefs.GetInt ("unlockLevel2")==3)
+		else if(PlayerPrefs.GetInt ("Selected Level")==3)
 		{
 			if(LevelSelectionScript.mode==2){
 				RenderSettings.skybox = mat2;

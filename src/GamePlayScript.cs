@@ -338,9 +338,7 @@ public class GamePlayScript : MonoBehaviour {
 	}
 	public void showAll()
 	{
-		// Level4 is left out here, so its driving controls come back only through
-		// Resume_button_clicked.
-		if (Application.loadedLevelName == "Level1" || Application.loadedLevelName =="Level2" || Application.loadedLevelName == "Level3")
+		if (Application.loadedLevelName == "Level1" || Application.loadedLevelName =="Level2" || Application.loadedLevelName == "Level3" || Application.loadedLevelName == "Level4")
 		{
 			busControls.SetActive(true);
 			busOtherControls.SetActive(true);
@@ -413,9 +411,10 @@ public class GamePlayScript : MonoBehaviour {
 			EnteredOnce = true;
 			Time.timeScale = 0.000001f;
 			
-			// The key defaults to 1 when absent, so the first win ever stores 2. This runs once
-			// per scene load because of the EnteredOnce guard.
-			PlayerPrefs.SetInt("unlockLevel", PlayerPrefs.GetInt("unlockLevel",1) +1);
+			// Only a win of the newest open level opens the next. The key defaults to 1 when
+			// absent, so the first Level1 win stores 2.
+			if (Application.loadedLevelName == "Level" + PlayerPrefs.GetInt("unlockLevel",1))
+				PlayerPrefs.SetInt("unlockLevel", PlayerPrefs.GetInt("unlockLevel",1) +1);
 			
 			hideAll();
 			

@@ -16,7 +16,8 @@ public class LevelSelectionScript : MonoBehaviour {
 	}
 	public void levelButtonPressed(int level)
 	{
-		// Each win raises "unlockLevel" by one. A missing key reads as 1, so only Level1 starts open.
+		// A win of the newest open level raises "unlockLevel" by one. A missing key reads as 1, so
+		// only Level1 starts open.
 		if (level > PlayerPrefs.GetInt ("unlockLevel", 1)) {
 			Debug.Log ("Level " + level + " is locked");
 			return;

@@ -56,11 +56,14 @@ public class LevelTests : EngineTest
 		GamePlayScript game = Play("Level4");
 		game.okObjectiveButtonPressed();
 		Assert.True(Shows("LevelUpLockedImage") && Shows("pauseButton"));
-		Assert.False(Shows("buttons") || Shows("busControls") || Shows("startButton"));
+		Assert.False(Shows("buttons") || Shows("startButton"));
 		Engine.Run(2.05f);
 		Assert.True(Shows("buttons"));
 		game.Resume_button_clicked();
 		Assert.False(Shows("LevelUpLockedImage") || Shows("buttons"));
+		Assert.True(Shows("busControls") && Shows("busOtherControls") && Shows("handBrakeButton"));
+		game.pauseButtonPressed();
+		game.resumeGame();
 		Assert.True(Shows("busControls") && Shows("busOtherControls") && Shows("handBrakeButton"));
 		game.Play_button_clicked();
 		Engine.Step();
@@ -69,6 +72,7 @@ public class LevelTests : EngineTest
 		Play("Level4", 2).okObjectiveButtonPressed();
 		Engine.Run(2.05f);
 		Assert.False(Shows("LevelUpLockedImage") || Shows("buttons"));
+		Assert.True(Shows("busControls") && Shows("busOtherControls") && Shows("handBrakeButton"));
 	}
 
 	[Fact]
@@ -170,10 +174,11 @@ public class LevelTests : EngineTest
 	public void LevelCompleteCountsOnceAScene()
 	{
 		PlayerPrefs.SetInt("TOTAL_POINTS", 1200);
+		PlayerPrefs.SetInt("unlockLevel", 2);
 		GamePlayScript game = Play("Level2");
 		game.okObjectiveButtonPressed();
 		game.showGameCompleteDialoug();
-		Assert.Equal(2, PlayerPrefs.GetInt("unlockLevel"));
+		Assert.Equal(3, PlayerPrefs.GetInt("unlockLevel"));
 		Assert.False(Playing("GP") || Playing("brakeSound"));
 		Assert.True(Shows("gameCompleteDialoug") && !Shows("Engine") && !Shows("busControls"));
 		Assert.Equal(500, PlayerPrefs.GetInt("LELVE_COINS"));
@@ -184,10 +189,13 @@ public class LevelTests : EngineTest
 
 		game.showGameCompleteDialoug();
 		game.showGameFailDialoug();
-		Assert.Equal(2, PlayerPrefs.GetInt("unlockLevel"));
+		Assert.Equal(3, PlayerPrefs.GetInt("unlockLevel"));
 		Assert.Equal(1700, PlayerPrefs.GetInt("TOTAL_POINTS"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Ads"));
 		Assert.Equal(2, log.ToString().Split("ad slot 2").Length);
+
+		Play("Level1").showGameCompleteDialoug();
+		Assert.Equal(3, PlayerPrefs.GetInt("unlockLevel"));
 	}
 
 	[Fact]
@@ -210,11 +218,6 @@ public class LevelTests : EngineTest
 		Assert.False(Shows("changeCameraButton") || Shows("pauseButton"));
 		game.showAll();
 		Assert.True(Shows("changeCameraButton") && Shows("pauseButton"));
-
-		game = Play("Level4", 2);
-		game.showAll();
-		Assert.False(Shows("busControls") || Shows("skipButton"));
-		Assert.True(Shows("pauseButton"));
 	}
 
 	[Theory]
@@ -250,27 +253,22 @@ public class LevelTests : EngineTest
 	}
 
 	[Fact]
-	public void DayNightTakesUnlockLevel2BeforeSelectedLevel()
+	public void DayNightFollowsTheSelectedLevelAndMode()
 	{
-		PlayerPrefs.SetInt("unlockLevel2", 1);
-		PlayerPrefs.SetInt("Selected Level", 5);
-		DayNightChange22 lighting = Lighting("Level7", 2);
+		PlayerPrefs.SetInt("unlockLevel2", 2);
+		PlayerPrefs.SetInt("Selected Level", 1);
+		DayNightChange22 lighting = Lighting("Level1", 2);
 		Assert.Same(lighting.mat1, RenderSettings.skybox);
 		Assert.Equal(0.3f, RenderSettings.ambientLight.r);
 		Assert.Equal(Color.blue, lighting.lig.color);
 
-		PlayerPrefs.SetInt("unlockLevel2", 3);
-		PlayerPrefs.SetInt("Selected Level", 4);
-		lighting = Lighting("Level4", 2);
+		PlayerPrefs.SetInt("Selected Level", 6);
+		lighting = Lighting("Level6", 1);
 		Assert.Same(lighting.mat2, RenderSettings.skybox);
 		Assert.Equal(new Color(0.3f, 0.3f, 0.2f, 0.75f), RenderSettings.ambientLight);
 		Assert.Equal(Color.gray, lighting.lig.color);
 
-		PlayerPrefs.SetInt("unlockLevel2", 4);
-		lighting = Lighting("Level4", 2);
-		Assert.Same(lighting.mat1, RenderSettings.skybox);
-
-		PlayerPrefs.SetInt("Selected Level", 1);
+		PlayerPrefs.SetInt("Selected Level", 11);
 		Lighting("Level1", 1);
 		Assert.Null(RenderSettings.skybox);
 	}
