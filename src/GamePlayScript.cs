@@ -12,9 +12,9 @@ public class GamePlayScript : MonoBehaviour {
 	
 	public GameObject handBrakeButton;
 	public Sprite handBrakeUp, handBrakeDown;
-	private int breakCounter;
+	private int brakeCounter;
 	public GameObject changeCameraButton, main_camera, second_camera;
-	private int temp;
+	private int cameraCounter;
 	public GameObject changeControlsButton;
 	public GameObject controlsWithButtons, controlsWithSteering;
 	public Sprite withButtons, withSteering;
@@ -64,7 +64,7 @@ public class GamePlayScript : MonoBehaviour {
 	{
 		// Starts at 1 to match the HandBrakeDown sent next. Presses then alternate: 1 to 2 is
 		// brake up and resets to 0, and 0 to 1 is brake down.
-		breakCounter = 1;
+		brakeCounter = 1;
 		GameObject.Find ("CarMain").SendMessage ("HandBrakeDown");
 
 		controlCounter = 0;
@@ -126,7 +126,7 @@ public class GamePlayScript : MonoBehaviour {
 	/// Shows the driver now and hides the animated bus after 2.8 seconds of scaled time, so a pause
 	/// during the intro delays it.
 	/// </summary>
-	IEnumerator de()
+	IEnumerator hideAnimatedBus()
 	{
 		driver.SetActive(true);
 		yield return new WaitForSeconds(2.8f);
@@ -140,7 +140,7 @@ public class GamePlayScript : MonoBehaviour {
 		{
 			Bus1Animated.SetActive(true);
 			Bus1Animated.animation.Play("Take 001");
-			StartCoroutine(de());
+			StartCoroutine(hideAnimatedBus());
 		}
 
 		GameObject.Find("Button").GetComponent<AudioSource>().Play();
@@ -201,11 +201,11 @@ public class GamePlayScript : MonoBehaviour {
 	{
 		engineStartUpSound.SetActive (true);
 		// Starts by name so the engine loop begins one second after the start-up sound.
-		StartCoroutine ("delay3");
+		StartCoroutine ("delayEngineSound");
 		startButton.SetActive(false);
 		box.SetActive(false);
 	}
-	IEnumerator delay3()
+	IEnumerator delayEngineSound()
 	{
 			yield return new WaitForSeconds (1f);
 			engineSound.SetActive (true);
@@ -224,31 +224,31 @@ public class GamePlayScript : MonoBehaviour {
 	public void handBrakePressed()
 	{
 		// Assumes the counter is only 0 or 1 on entry, which Start and the reset below keep.
-		breakCounter =breakCounter + 1;
-		if (breakCounter == 1)
+		brakeCounter =brakeCounter + 1;
+		if (brakeCounter == 1)
 		{
 			handBrakeButton.GetComponent<Image>().sprite = handBrakeDown;
 			GameObject.Find("CarMain").SendMessage("HandBrakeDown");
 		}
-		if (breakCounter == 2)
+		if (brakeCounter == 2)
 		{
 			handBrakeButton.GetComponent<Image>().sprite = handBrakeUp;
 			GameObject.Find("CarMain").SendMessage("HandBrakeUp");
-			breakCounter = 0;
+			brakeCounter = 0;
 		}
 	}
 	public void changeCameraAngle()
 	{
-		// temp starts at 0, so the first press activates main_camera even if it was already
-		// active.
-		if (temp == 0) {
+		// cameraCounter starts at 0, so the first press activates main_camera even if it was
+		// already active.
+		if (cameraCounter == 0) {
 			main_camera.SetActive (true);
 			second_camera.SetActive (false);
-			temp = 1;
-		} else if (temp == 1) {
+			cameraCounter = 1;
+		} else if (cameraCounter == 1) {
 			main_camera.SetActive (false);
 			second_camera.SetActive (true);
-			temp = 0;
+			cameraCounter = 0;
 		}
 	}
 	public void changeCamera()
