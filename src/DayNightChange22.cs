@@ -69,11 +69,11 @@ public class DayNightChange22: MonoBehaviour {
 				RenderSettings.skybox = mat2;
 				RenderSettings.ambientLight = new Color (0.9f, 0.9f, 0.9f, 0.9f);
 				lig.color = Color.gray;
-				// "visited" stays 0 until delay2 writes it 2 seconds later. If the scene is left
+				// "visited" stays 0 until markVisited writes it 2 seconds later. If the scene is left
 				// sooner, the coroutine stops with this object and the next visit counts as the
 				// first again.
 				if(PlayerPrefs.GetInt ("visited") == 0){
-					StartCoroutine ("delay2");
+					StartCoroutine ("markVisited");
 				}
 				 
 			}
@@ -91,7 +91,7 @@ public class DayNightChange22: MonoBehaviour {
 				lig.color = Color.gray;
 				// Same first-visit rule as level 4, but with its own "visited2" key.
 				if(PlayerPrefs.GetInt ("visited2") == 0){
-					StartCoroutine ("delay3");
+					StartCoroutine ("markVisited2");
 				}
 			}
 			
@@ -177,13 +177,13 @@ public class DayNightChange22: MonoBehaviour {
 	/// <summary>
 	/// Marks the first visit only after the 2 second wait.
 	/// </summary>
-	IEnumerator delay2()
+	IEnumerator markVisited()
 	
 	{
 		yield return new WaitForSeconds(2f);
 		PlayerPrefs.SetInt ("visited", 1);
 	}
-	IEnumerator delay3()
+	IEnumerator markVisited2()
 	
 	{
 		yield return new WaitForSeconds(2f);
