@@ -8,7 +8,7 @@ public class fuelLeakage : MonoBehaviour {
 	public Image leakageWarning;
 	public float speed = .04f;
 	int count=-1;
-	bool isTrue = true;
+	bool canWarn = true;
 	// Use this for initialization
 	void Start () {
 	}
@@ -25,9 +25,9 @@ public class fuelLeakage : MonoBehaviour {
 	}
 	void LeakFuelContinously(){
 		fullFuel.fillAmount -= speed*Time.deltaTime;
-		// isTrue lets the warning play once per component lifetime. refillFuel does not reset it.
-		if(fullFuel.fillAmount <= 0.3 && isTrue){
-			isTrue = false;
+		// canWarn lets the warning play once per component lifetime. refillFuel does not reset it.
+		if(fullFuel.fillAmount <= 0.3 && canWarn){
+			canWarn = false;
 			leakageWarning.gameObject.SetActive(true);
 			leakageWarning.GetComponent<Animation>().Play("fuelLeakageAnim");
 			Invoke("disableWarning",5f);
