@@ -11,9 +11,9 @@ public class REmitter : MonoBehaviour
     {
         pS = GetComponent<ParticleSystem>();
         StartCoroutine(Timer());
-        // Holder polls every 1.5 s, so a new cycle starts up to 1.5 s after the previous one is
-        // ready.
-        InvokeRepeating("Holder", 0, 1.5f);
+        // RestartWhenReady polls every 1.5 s, so a new cycle starts up to 1.5 s after the previous
+        // one is ready.
+        InvokeRepeating("RestartWhenReady", 0, 1.5f);
     }
 
     /// <summary>
@@ -31,7 +31,7 @@ public class REmitter : MonoBehaviour
         isReady = true;
     }
 
-    void Holder()
+    void RestartWhenReady()
     {
         if (isReady)
         {
