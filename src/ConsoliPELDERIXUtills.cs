@@ -11,9 +11,9 @@ public class ConsoliPELDERIXUtills
 	/// </summary>
 	public static void showExitAd ()
 	{
-		AndroidJavaClass UnityPlayer = new AndroidJavaClass (fullClassName);
-		if (UnityPlayer != null) {
-			UnityPlayer.CallStatic ("showExitDialog");
+		AndroidJavaClass utills = new AndroidJavaClass (fullClassName);
+		if (utills != null) {
+			utills.CallStatic ("showExitDialog");
 		}
 		ConsoliAds.Instance.ShowAd (0);
 	}
@@ -32,9 +32,7 @@ public class ConsoliPELDERIXUtills
 	static bool areAdsRemoved ()
 	{
 		// A missing key reads as 0, so ads count as not removed unless the value is exactly 1.
-		int removeAds = PlayerPrefs.GetInt ("RemoveAds", 0);
-
-		if (removeAds == 1) {
+		if (PlayerPrefs.GetInt ("RemoveAds", 0) == 1) {
 			return true;
 		} else {
 			return false;
