@@ -26,10 +26,10 @@ public class ConsoliStore : MonoBehaviour, IStoreAssets
 		
 		for(int i=0;i<PELDERIXInAppPurchases.instance.SKUS.Count;i++)
 		{
-			// productType 0 becomes a consumable SingleUseVG, and any other type a LifetimeVG. The
+			// A Consumable becomes a SingleUseVG, and any other type a LifetimeVG. The
 			// item ID and market ID are both the SKU ID. Names follow list order, as name0, name1
 			// and so on.
-			if((int)PELDERIXInAppPurchases.instance.SKUS[i].productType == 0)
+			if(PELDERIXInAppPurchases.instance.SKUS[i].productType == PELDERIXInAppPurchases.ProductType.Consumable)
 			{
 			VirtualGoodslist[i] = new SingleUseVG("name"+i, string.Empty, PELDERIXInAppPurchases.instance.SKUS[i].ID, new PurchaseWithMarket(PELDERIXInAppPurchases.instance.SKUS[i].ID, 1));
 			}
