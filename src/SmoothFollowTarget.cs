@@ -8,8 +8,7 @@ public class SmoothFollowTarget : MonoBehaviour
 	{	
 		// Height scales y rather than offsetting it. For example, a target y of 2 with height 1.5
 		// gives 3.
-		Vector3 p = new Vector3(target.position.x,target.position.y*height,target.position.z);
-		transform.position = p;
+		transform.position = new Vector3(target.position.x,target.position.y*height,target.position.z);
 	}
 
 }
